@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
-		public const float FrameTime = 0.02f;
+		public const double FrameTime = 0.02;
 
 		class Invocation { public MonoBehaviour target; public MethodInfo method; public double due; }
 
@@ -234,7 +234,8 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				MethodInfo m = b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { arg.GetType() }, null);
+				MethodInfo m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x =>
+					x.Name == name && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsInstanceOfType(arg));
 				if (!b.destroyed) Call(b, m, arg);
 			}
 		}
