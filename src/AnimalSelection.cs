@@ -56,6 +56,7 @@ public class AnimalSelection : MonoBehaviour
 			BackwardBtn.SetActive(true);
 			FarwardBtn.SetActive(false);
 		}
+		Func();
 	}
 	
 	public void BackwardPressed()
