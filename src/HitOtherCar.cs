@@ -35,13 +35,13 @@ public class HitOtherCar : MonoBehaviour {
 			// Child 2 of the hit object must hold the detachable parts; each gets its own
 			// rigidbody, an upward push and a box collider, then is unparented.
 			GameObject group=Col.collider.gameObject.transform.GetChild (2).gameObject;
-			for (int i=0; i<group.transform.childCount; i++) {
+			for (int i=group.transform.childCount-1; i>=0; i--) {
 				group.transform.GetChild (i).gameObject.AddComponent<Rigidbody> ();
 				group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().AddForce (transform.up * 10000);
 				group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().mass=10;
 				group.transform.GetChild (i).transform.gameObject.AddComponent<BoxCollider> ();
-				// Unparenting shrinks childCount, so the loop index skips every other part and
-				// only about half of them detach.
+				// Counting down, unparenting a part leaves the indexes of the parts still to come
+				// as they were, so every part detaches.
 				group.transform.GetChild (i).transform.SetParent (null);			
 			}
 			Col.gameObject.GetComponent<Rigidbody>().isKinematic=false;
@@ -75,15 +75,14 @@ public class HitOtherCar : MonoBehaviour {
 			// before the wreck is built.
 			Col.collider.gameObject.transform.GetComponentInParent<NavMeshAgent>().enabled=false;
 			GameObject group=Col.collider.gameObject.transform.GetChild (2).gameObject;
-			for (int i=0; i<group.transform.childCount; i++) {
+			for (int i=group.transform.childCount-1; i>=0; i--) {
 				group.transform.GetChild (i).gameObject.AddComponent<Rigidbody> ();
 				group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().AddForce (transform.up * 10000);
 				group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().mass=10;
 				group.transform.GetChild (i).transform.gameObject.AddComponent<BoxCollider> ();
-				group.transform.GetChild (i).transform.SetParent (null);			
-				// After SetParent(null), index i points at a different remaining child, and each
-				// part needs a WheelRotationScript or this throws.
+				// Each part needs a WheelRotationScript or this throws.
 				group.transform.GetChild(i).GetComponent<WheelRotationScript>().enabled=false;
+				group.transform.GetChild (i).transform.SetParent (null);			
 			}
 			Col.gameObject.GetComponent<Rigidbody>().isKinematic=false;
 			// Slow motion at 0.3; the wait coroutine later sets 0.3 again and finally 1.
@@ -116,13 +115,13 @@ public class HitOtherCar : MonoBehaviour {
 			Pivots [1].SetActive(true);			
 			Col.collider.gameObject.transform.GetComponentInParent<NavMeshAgent>().enabled=false;
 			GameObject group=Col.collider.gameObject.transform.GetChild (2).gameObject;
-			for (int i=0; i<group.transform.childCount; i++) {
+			for (int i=group.transform.childCount-1; i>=0; i--) {
 				group.transform.GetChild (i).gameObject.AddComponent<Rigidbody> ();
 				group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().AddForce (transform.up * 10000);
 				group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().mass=10;
 				group.transform.GetChild (i).transform.gameObject.AddComponent<BoxCollider> ();
-				group.transform.GetChild (i).transform.SetParent (null);		
 				group.transform.GetChild(i).GetComponent<WheelRotationScript>().enabled=false;
+				group.transform.GetChild (i).transform.SetParent (null);		
 			}
 			Col.gameObject.GetComponent<Rigidbody>().isKinematic=false;
 			Time.timeScale = 0.1f;
@@ -155,13 +154,13 @@ public class HitOtherCar : MonoBehaviour {
 				FireParticals.SetActive(true);
 				Col.collider.gameObject.transform.GetComponentInParent<NavMeshAgent>().enabled=false;
 				GameObject group=Col.collider.gameObject.transform.GetChild (2).gameObject;
-				for (int i=0; i<group.transform.childCount; i++) {
+				for (int i=group.transform.childCount-1; i>=0; i--) {
 					group.transform.GetChild (i).gameObject.AddComponent<Rigidbody> ();
 					group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().AddForce (transform.up * 10000);
 					group.transform.GetChild (i).gameObject.GetComponent<Rigidbody> ().mass=10;
 					group.transform.GetChild (i).transform.gameObject.AddComponent<BoxCollider> ();
-					group.transform.GetChild (i).transform.SetParent (null);			
 					group.transform.GetChild(i).GetComponent<WheelRotationScript>().enabled=false;
+					group.transform.GetChild (i).transform.SetParent (null);			
 				}
 				Col.gameObject.GetComponent<Rigidbody>().isKinematic=false;
 				Time.timeScale = 0.3f;
