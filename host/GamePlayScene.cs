@@ -253,7 +253,8 @@ namespace GameHost
 			Make("Spawner4", levels[3]).AddComponent<CreatingPrefeb>().Enemy = enemy;
 			Guard("Guard4", 4, -200);
 
-			// Level 5: the parcel, a soldier and the police; level 6: the police and a police area.
+			// Level 5: the parcel, a soldier and the police; level 6: the police, a police area and
+			// traffic.
 			Drop(5, levels[4]);
 			Make("Parcel5", levels[4], "Parcel").At(-30, 0, 30).Box();
 			GameObject soldier = Make("Soldier5", levels[4]).At(0, 0, -200);
@@ -268,6 +269,7 @@ namespace GameHost
 			Drop(6, levels[5]);
 			Police("PoliceCar6", 6);
 			Make("PoliceArea6", levels[5], "PoliceArea").At(100, 0, 0).Box(true, 10);
+			TrafficCar("TrafficCar6", "car2", 6);
 
 			// Level 7: the prisoners, shown once the point is reached.
 			Drop(7, levels[6]);

@@ -97,13 +97,13 @@ namespace UnityEngine
 			{
 				if (!coroutines.Contains(entry)) continue;
 				if (!entry.co.owner.gameObject.activeInHierarchy) { coroutines.Remove(entry); continue; }
-				if (GameTime + 1e-9 >= entry.co.resumeAt && frame >= entry.co.resumeFrame)
+				if (GameTime + 1e-5 >= entry.co.resumeAt && frame >= entry.co.resumeFrame)
 				{
 					coroutines.Remove(entry);
 					Step(entry.co, entry.routine);
 				}
 			}
-			foreach (Invocation inv in invokes.Where(i => GameTime + 1e-9 >= i.due).OrderBy(i => i.due).ToList())
+			foreach (Invocation inv in invokes.Where(i => GameTime + 1e-5 >= i.due).OrderBy(i => i.due).ToList())
 			{
 				if (!invokes.Remove(inv)) continue;
 				Call(inv.target, inv.method);
