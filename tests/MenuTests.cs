@@ -68,7 +68,7 @@ namespace Tests
 			Assert.True(Session.Get("Select").activeSelf);
 
 			Assert.Contains("scene: LevelSelection", s.Do("click AnimalSelection.SelectButton"));
-			s.Do("click LevelSelection.backbtnfun", "wait 0.1");
+			Assert.Contains("scene: CarSelection", s.Do("click LevelSelection.backbtnfun", "wait 0.1"));
 			Assert.Contains("scene: MainMenuScene", s.Do("click AnimalSelection.backbutton"));
 		}
 
@@ -103,14 +103,6 @@ namespace Tests
 			Assert.Contains("scene: GamePlay", s.Do("click LevelSelection.LevelOne"));
 			Assert.Equal(1, StaticVariables.LevelCount);
 			Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevel"));
-		}
-
-		[Fact]
-		public void LevelSelectionBackOpensTheGarage()
-		{
-			var s = new Session();
-			s.Do("wait 2.5", "click MainMenuScript.PlayButton", "click AnimalSelection.SelectButton");
-			Assert.Contains("scene: CarSelection", s.Do("click LevelSelection.backbtnfun"));
 		}
 
 		[Fact]
