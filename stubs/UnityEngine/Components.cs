@@ -27,7 +27,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 
@@ -48,7 +47,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -66,7 +64,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				var box = go.GetComponent<BoxCollider>();
 				if (box == null || !box.enabled) continue;
-				Vector3 c = go.transform.position + box.center, h = box.size / 2;
+				Vector3 c = go.transform.position, h = box.size / 2;
 				float enter = 0, exit = 1;
 				float[] s = { start.x, start.y, start.z }, dir = { d.x, d.y, d.z }, lo = { c.x - h.x, c.y - h.y, c.z - h.z }, hi = { c.x + h.x, c.y + h.y, c.z + h.z };
 				bool inside = true, miss = false;
@@ -81,7 +79,7 @@ namespace UnityEngine
 				}
 				if (miss || inside || enter >= best) continue;
 				best = enter;
-				hitInfo = new RaycastHit { point = start + d * enter, distance = d.magnitude * enter, collider = box };
+				hitInfo = new RaycastHit { point = start + d * enter, collider = box };
 			}
 			return hitInfo.collider != null;
 		}

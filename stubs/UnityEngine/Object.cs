@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj)
 		{
@@ -69,8 +68,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		bool active = true;
 		public readonly Transform transform;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{

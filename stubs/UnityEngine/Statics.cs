@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
-		public static float time { get { return (float)EngineHost.GameTime; } }
 		public const float fixedDeltaTime = 0.02f;
 	}
 
