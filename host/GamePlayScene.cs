@@ -14,16 +14,15 @@ namespace GameHost
 		GameObject buttons, carGate, carControl, aceel, steering, buttonControl, objective2, joyStick, fireButton, zoomButton;
 		GameObject playerHealth, redImage, bustedImage, playerCam, carCamera, animCamera, player, playerHead;
 		GameObject[] cars, levels, indicator = new GameObject[7];
+		GameObject blood;
 		Text obj2Text;
 
 		public void Build()
 		{
-			GameObject cam = Make("Main Camera");
+			// The camera's own AudioSource comes before those AudioScript adds on Awake, so the legacy
+			// audio property finds it.
+			GameObject cam = MainCamera();
 			cam.AddComponent<AudioSource>();
-			cam.AddComponent<Camera>();
-			var audio = cam.AddComponent<AudioScript>();
-			audio.bgMusic = new AudioClip { name = "Music", length = 60 };
-			audio.buttonClick = new AudioClip { name = "Click", length = 0.2f };
 			var fireSound = cam.AddComponent<FireSoundScript>();
 			fireSound.FireSound = new AudioClip { name = "EnemyShot", length = 0.5f };
 			fireSound.Sound = cam.GetComponent<AudioSource>();
@@ -32,6 +31,9 @@ namespace GameHost
 			Player();
 			Cameras();
 			levels = Enumerable.Range(1, 10).Select(i => Make("Level" + i, active: false)).ToArray();
+			blood = Make("Blood");
+			blood.AddComponent<Destorypartical>();
+			EngineHost.MakePrefab(blood);
 			cars = Enumerable.Range(1, 4).Select(Car).ToArray();
 			GameObject script = Make("Script");
 			Main main = script.AddComponent<Main>();
@@ -139,9 +141,6 @@ namespace GameHost
 			hit.Wheels = new GameObject[0];
 			hit.FireParticals = Make("Car" + n + "Fire", car, active: false);
 			hit.CarControls = carControl;
-			GameObject blood = Make("Blood");
-			blood.AddComponent<Destorypartical>();
-			EngineHost.MakePrefab(blood);
 			hit.BloodParticals = blood;
 			var parking = car.AddComponent<CarParkingScript>();
 			parking.Buttons = buttons;

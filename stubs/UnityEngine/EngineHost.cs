@@ -158,13 +158,12 @@ namespace UnityEngine
 			for (int i = 0; i < go.transform.childCount; i++) MarkDestroyed(go.transform.GetChild(i).gameObject);
 			go.destroyed = true;
 			objects.Remove(go);
-			foreach (Component c in go.components) { c.destroyed = true; Forget(c); }
-		}
-
-		internal static void Forget(Component c)
-		{
-			invokes.RemoveAll(i => i.target == (object)c);
-			coroutines.RemoveAll(e => e.co.owner == (object)c);
+			foreach (Component c in go.components)
+			{
+				c.destroyed = true;
+				invokes.RemoveAll(i => i.target == (object)c);
+				coroutines.RemoveAll(e => e.co.owner == (object)c);
+			}
 		}
 
 		internal static void StopInactiveCoroutines()

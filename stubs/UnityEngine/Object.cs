@@ -27,15 +27,11 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static void Destroy(Object obj)
-		{
-			if (obj is GameObject go) EngineHost.DestroyObject(go);
-			else if (obj is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.destroyed = true; EngineHost.Forget(c); }
-		}
+		public static void Destroy(Object obj) { EngineHost.DestroyObject((GameObject)obj); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original is Component c ? c.gameObject : (GameObject)original;
+			var source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = source.CloneInto(null, map);
 			clone.name = source.name + "(Clone)";
@@ -44,7 +40,7 @@ namespace UnityEngine
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			EngineHost.Awaken(clone);
-			return original is Component ? map[original] : clone;
+			return clone;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
