@@ -62,7 +62,7 @@ namespace UnityEngine
 			if (pendingLoad < 0) return;
 			int index = pendingLoad;
 			pendingLoad = -1;
-			foreach (GameObject go in objects.ToList()) MarkDestroyed(go);
+			foreach (GameObject go in Roots()) MarkDestroyed(go);
 			objects.Clear();
 			invokes.Clear();
 			coroutines.Clear();
@@ -72,7 +72,7 @@ namespace UnityEngine
 			try { scenes[index].build(); }
 			finally { building = false; }
 			Console.WriteLine("scene: " + scenes[index].name);
-			foreach (GameObject go in objects.ToList()) Awaken(go);
+			foreach (GameObject go in Roots()) Awaken(go);
 		}
 
 		public static void Frame()
@@ -121,6 +121,9 @@ namespace UnityEngine
 				Call(b, Method(b.GetType(), "Start"));
 			}
 		}
+
+		// Objects without a parent: walking them and their children reaches each object once.
+		static List<GameObject> Roots() { return objects.Where(o => o.transform.parent == null).ToList(); }
 
 		static IEnumerable<Behaviour> LiveBehaviours()
 		{
