@@ -38,7 +38,7 @@ public class ArrowLook : MonoBehaviour {
         }
         if (StaticVariables.LevelCount == 6)
         {
-            transform.LookAt(CarPostion[0]);
+            transform.LookAt(CarPostion[5]);
         }
         if (StaticVariables.LevelCount == 7)
         {

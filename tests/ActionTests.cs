@@ -382,6 +382,9 @@ namespace Tests
 			s.Do("wait 0.1");
 			Assert.Equal(spun + 25f, Session.Get("ParkingMarker1").transform.localRotation.eulerAngles.z, 1);
 
+			s = Session.AtLevel(6);
+			Assert.Equal(180f, Session.Get("Arrow").transform.eulerAngles.y, 1);
+
 			s = Session.AtLevel(9);
 			Assert.False(Session.Get("Arrow").activeSelf);
 			Transform bar = Session.Get("Guard9HealthBar").transform;
