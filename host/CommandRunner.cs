@@ -89,6 +89,7 @@ namespace GameHost
 			for (int i = 0; i < frames; i++) EngineHost.Frame();
 		}
 
+		// Presses the button tied to the method, which does nothing while a player couldn't press it.
 		static void Click(string[] w)
 		{
 			string[] parts = w.Length == 2 ? w[1].Split('.') : new string[0];
@@ -100,6 +101,13 @@ namespace GameHost
 			EngineHost.StartPending();
 			UnityEngine.Object script = UnityEngine.Object.FindObjectOfType(type);
 			if (script == null) { Console.WriteLine("no active " + parts[0] + " in the scene"); return; }
+			GameObject pressed;
+			if (Scenes.Presses.TryGetValue(w[1], out pressed))
+			{
+				Button button = pressed.GetComponent<Button>();
+				string why = !pressed.activeInHierarchy ? "not shown" : !button.enabled ? "disabled" : !button.interactable ? "not interactable" : null;
+				if (why != null) { Console.WriteLine(pressed.name + " is " + why); return; }
+			}
 			EngineHost.Call(script, method);
 		}
 

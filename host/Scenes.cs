@@ -1,6 +1,7 @@
 // The game's scenes, built in code in the build order of shared/scenes.md, with every script on
 // the object where it belongs and wired by the names, tags and children the scripts look up.
 // Blank objects stand for art.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,6 +11,10 @@ namespace GameHost
 	public static class Scenes
 	{
 		public static readonly string[] BuildOrder = { "Splash", "MainMenuScene", "CarSelection", "LevelSelection", "GamePlay", "ObjectiveFail", "ObjectiveSuccess" };
+
+		// The button a player taps for a script's method (Script.Method), tied as each scene is built.
+		public static readonly Dictionary<string, GameObject> Presses = new Dictionary<string, GameObject>();
+		static readonly string[] LevelNames = { "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten" };
 
 		public static void Register()
 		{
@@ -45,10 +50,11 @@ namespace GameHost
 			return label;
 		}
 
-		internal static GameObject Button(string name, GameObject parent = null, bool active = true, string tag = null)
+		internal static GameObject Button(string name, GameObject parent = null, bool active = true, string tag = null, string press = null)
 		{
 			GameObject go = Make(name, parent, tag, active);
 			go.AddComponent<Button>();
+			if (press != null) Presses[press] = go;
 			return go;
 		}
 
@@ -82,11 +88,11 @@ namespace GameHost
 			MainCamera();
 			var garage = Make("Garage").AddComponent<AnimalSelection>();
 			garage.CreditText = Label("CreditText");
-			garage.BackwardBtn = Button("BackwardBtn");
-			garage.FarwardBtn = Button("FarwardBtn");
+			garage.BackwardBtn = Button("BackwardBtn", press: "AnimalSelection.BackwardPressed");
+			garage.FarwardBtn = Button("FarwardBtn", press: "AnimalSelection.FarwardPressed");
 			garage.Loading = Make("Loading", active: false);
-			garage.Select = Button("Select");
-			garage.BuyButton = Button("BuyButton");
+			garage.Select = Button("Select", press: "AnimalSelection.SelectButton");
+			garage.BuyButton = Button("BuyButton", press: "AnimalSelection.BuyButtonFunc");
 			garage.Cars = Enumerable.Range(1, 4).Select(i => Make("GarageCar" + i, active: i == 1)).ToArray();
 			int[] prices = { 4000, 6000, 10000 };
 			garage.CarPrice = Enumerable.Range(0, 3).Select(i => Label("CarPrice" + (i + 2), text: prices[i].ToString()).gameObject).ToArray();
@@ -97,7 +103,7 @@ namespace GameHost
 		{
 			MainCamera();
 			var menu = Make("LevelMenu").AddComponent<LevelSelection>();
-			menu.LevelButtons = Enumerable.Range(1, 10).Select(i => Button("Level" + i + "Button")).ToArray();
+			menu.LevelButtons = Enumerable.Range(1, 10).Select(i => Button("Level" + i + "Button", press: "LevelSelection.Level" + LevelNames[i - 1])).ToArray();
 			menu.Locks = Enumerable.Range(1, 10).Select(i => Make("Lock" + i)).ToArray();
 			menu.loadingIMG = Make("LoadingImage", active: false);
 		}

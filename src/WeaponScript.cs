@@ -115,6 +115,7 @@ public class WeaponScript : MonoBehaviour {
         if (PlayerShooting.IsAimed)
         {
             FireButton.SetActive(true);
+            SniperButton.SetActive(true);
             // WeaponID counts from 1 here, so it must be at least 1 to index HoldWeapon.
             HoldWeapon[StaticVariables.WeaponID - 1].GetComponent<TPSA_PickObject>().setWeaponOn();
             if (StaticVariables.WeaponID == 2)

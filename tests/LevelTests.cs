@@ -52,11 +52,11 @@ namespace Tests
 			s.Do("click Main.ResumeFunc", "wait 0.1");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(Session.Get("Buttons").activeSelf);
-			Assert.Contains("scene: GamePlay", s.Do("click Main.RestartFunc"));
+			Assert.Contains("scene: GamePlay", s.Do("click Main.PausePressed", "click Main.RestartFunc"));
 			s.Do("wait 0.1");
 			Assert.True(Session.Get("Level2").activeSelf);
-			Assert.Contains("scene: LevelSelection", s.Do("click Main.OkButtonForObjective", "click Main.NextLevelButttonFunc"));
-			s.Do("click LevelSelection.LevelTwo", "click Main.PausePressed");
+			Assert.Contains("scene: LevelSelection", s.Do("click Main.OkButtonForObjective", "wait 0.1", "click Main.PausePressed", "click Main.NextLevelButttonFunc"));
+			s.Do("click LevelSelection.LevelTwo", "wait 0.1", "click Main.OkButtonForObjective", "wait 0.1", "click Main.PausePressed");
 			Assert.Contains("scene: MainMenuScene", s.Do("click Main.HomeButtonFunc"));
 			Assert.Equal(1f, Time.timeScale);
 		}
@@ -176,7 +176,7 @@ namespace Tests
 		{
 			var s = Session.AtLevel(2);
 			s.Board();
-			s.Do("touch Car1 Point2", "click Main.OkButtonSecondObjFunc", "touch PlayerCharacter Kidnap2");
+			s.Do("touch Car1 Point2", "click Main.OkButtonSecondObjFunc", "click Main.CarGateButtonFunc", "touch PlayerCharacter Kidnap2");
 			s.Do("wait 0.1", "touch Kidnap2 Car1", "wait 0.6", "touch Car1 CarDrop2", "wait 2.9");
 			Assert.False(Session.Get("CarControl").activeSelf);
 			Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));

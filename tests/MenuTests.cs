@@ -34,8 +34,8 @@ namespace Tests
 		[Fact]
 		public void GarageAddsCreditsStepsThroughCarsAndBuysWhatTheCreditsCover()
 		{
-			var s = Session.AtLevel(1, false);
-			s.Do("click Main.HomeButtonFunc", "click MainMenuScript.PlayButton", "wait 0.1");
+			var s = Session.AtLevel(1);
+			s.Do("click Main.PausePressed", "click Main.HomeButtonFunc", "click MainMenuScript.PlayButton", "wait 0.1");
 			Assert.Equal(" 20000", Session.Get<Text>("CreditText").text);
 			Assert.False(Session.Get("BackwardBtn").activeSelf);
 			Assert.True(Session.Get("Select").activeSelf);
@@ -85,6 +85,23 @@ namespace Tests
 			Assert.True(Session.Get("CarPrice3").activeSelf);
 			Assert.False(Session.Get<Button>("BuyButton").interactable);
 			Assert.False(Session.Get("Select").activeSelf);
+		}
+
+		[Fact]
+		public void ButtonsThePlayerCannotPressDoNothing()
+		{
+			var s = new Session();
+			s.Do("wait 2.5", "click MainMenuScript.PlayButton", "wait 0.1", "click AnimalSelection.FarwardPressed", "wait 0.1", "click AnimalSelection.BuyButtonFunc",
+				"click AnimalSelection.FarwardPressed", "wait 0.1", "click AnimalSelection.FarwardPressed", "wait 0.1");
+			Assert.Contains("BuyButton is not interactable", s.Do("click AnimalSelection.BuyButtonFunc", "wait 0.1"));
+			Assert.Equal(" 6000", Session.Get<Text>("CreditText").text);
+			Assert.Contains("FarwardBtn is not shown", s.Do("click AnimalSelection.FarwardPressed", "wait 0.1"));
+			Assert.True(Session.Get("GarageCar4").activeSelf);
+			s.Do("click AnimalSelection.BackwardPressed", "wait 0.1", "click AnimalSelection.BackwardPressed", "wait 0.1", "click AnimalSelection.SelectButton",
+				"click LevelSelection.LevelOne", "wait 0.1", "click Main.OkButtonForObjective", "wait 0.1");
+			Assert.Contains("Objective2Ok is not shown", s.Do("click Main.OkButtonSecondObjFunc", "wait 1"));
+			Assert.False(StaticVariables.CharaterCheck);
+			Assert.True(Session.Get("Car2").activeSelf);
 		}
 
 		[Fact]
