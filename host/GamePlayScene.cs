@@ -305,8 +305,11 @@ namespace GameHost
 			Make("BusBlast8", levels[7], "BusBlast", false).At(50, 0, 50).Box(true, 20);
 			TrafficCar("MoveCar8", "MoveCar", 8);
 
-			// Level 9: a sniper and a guard who shoots from afar.
-			Drop(9, levels[8]);
+			// Level 9: the partner to pick up, four places to reach on foot, a sniper and a guard
+			// who shoots from afar.
+			Partner("Partner9", 9, true);
+			string[] places = { "CubeA9", "CubeB9", "CubeC9", "CubeD9" };
+			for (int i = 0; i < 4; i++) Make(places[i], levels[8], "Cube").At(i % 2 == 0 ? 20 : -20, 0, i < 2 ? -80 : -120).Box();
 			GameObject sniper = Make("Sniper9", levels[8]).At(0, 0, -200);
 			sniper.AddComponent<NavMeshAgent>();
 			sniper.AddComponent<Animation>();
@@ -352,8 +355,8 @@ namespace GameHost
 
 		void Drop(int n, GameObject parent) { Make("CarDrop" + n, parent, "CarDrop").At(0, 0, -100).Box(true, 4); }
 
-		// A partner who walks to the car: on level 1 by himself once the point is reached, on
-		// levels 2 and 3 once the player arrests him.
+		// A partner who walks to the car: on levels 1 and 9 by himself once the point is reached,
+		// on levels 2 and 3 once the player arrests him.
 		void Partner(string name, int n, bool walksByHimself)
 		{
 			GameObject partner = Make(name, levels[n - 1], "Char").At(10, 0, 100);

@@ -202,6 +202,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LevelNineCountsFourPlacesOnFootAfterThePartnersDrop()
+		{
+			var s = Session.AtLevel(9);
+			s.Board();
+			s.Do("touch Car1 Point9", "click Main.OkButtonSecondObjFunc", "wait 0.1", "touch Partner9 Car1", "wait 0.6", "touch Car1 CarDrop9",
+				"click Main.CarGateButtonFunc", "touch PlayerCharacter CubeA9", "touch PlayerCharacter CubeB9", "touch PlayerCharacter CubeC9", "wait 2");
+			Assert.False(Session.Get("Partner9").activeSelf);
+			Assert.True(Session.Get("Marker9").activeSelf);
+			Assert.Equal("GamePlay", EngineHost.SceneName);
+			s.Do("touch PlayerCharacter CubeD9", "wait 1.4");
+			Assert.Equal(10, PlayerPrefs.GetInt("UnlockedLevels"));
+			Assert.Contains("scene: ObjectiveSuccess", s.Do("wait 0.2"));
+		}
+
+		[Fact]
 		public void TheLastLevelUnlocksNothingMore()
 		{
 			var s = Session.AtLevel(10);
