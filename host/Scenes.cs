@@ -14,7 +14,7 @@ namespace GameHost
 
 		// The button a player taps for a script's method (Script.Method), tied as each scene is built.
 		public static readonly Dictionary<string, GameObject> Presses = new Dictionary<string, GameObject>();
-		static readonly string[] LevelNames = { "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten" };
+		public static readonly string[] LevelNames = { "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten" };
 
 		public static void Register()
 		{

@@ -13,7 +13,6 @@ namespace Tests
 	{
 		readonly StringWriter output = new StringWriter();
 		readonly CommandRunner runner;
-		static readonly string[] LevelNames = { "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten" };
 
 		public Session()
 		{
@@ -47,7 +46,7 @@ namespace Tests
 			var s = new Session();
 			PlayerPrefs.SetInt("UnlockedLevels", level);
 			s.Do("wait 2.5", "click MainMenuScript.PlayButton", "wait 0.1", "click AnimalSelection.SelectButton", "wait 0.1",
-				"click LevelSelection.Level" + LevelNames[level - 1], "wait 0.1");
+				"click LevelSelection.Level" + Scenes.LevelNames[level - 1], "wait 0.1");
 			if (closePanel) s.Do("click Main.OkButtonForObjective", "wait 0.1");
 			return s;
 		}
