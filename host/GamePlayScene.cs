@@ -292,9 +292,11 @@ namespace GameHost
 			look.police.AddComponent<Animation>();
 			Make("Prisoner7Legs", prisoner).AddComponent<Animation>();
 
-			// Level 8: the cube that reveals the bus, the bus with bomb, blinker and blast, a car to ram.
+			// Level 8: the cube that reveals the bus, the bus (parked facing x) with bomb, blinker,
+			// blast and the area around it where the bomb is offered, a car to ram.
 			Make("Cube8", levels[7], "Cube").At(30, 0, 30).Box(true);
 			GameObject bus = Make("Bus8", levels[7], "Bus", false).At(50, 0, 50);
+			bus.transform.rotation = Quaternion.Euler(0, 90, 0);
 			bus.AddComponent<Rigidbody>().isKinematic = true;
 			bus.Box(size: 6);
 			Make("Bomb8", bus, active: false);
@@ -302,6 +304,7 @@ namespace GameHost
 			blinker.AddComponent<BlinkerScript>().enabled = false;
 			for (int i = 1; i <= 3; i++) Make("Light" + i, blinker, active: false);
 			Make("Blast8", bus, active: false);
+			Make("Bus8Area", bus, "Bus").Box(true, 12);
 			Make("BusBlast8", levels[7], "BusBlast", false).At(50, 0, 50).Box(true, 20);
 			TrafficCar("MoveCar8", "MoveCar", 8);
 

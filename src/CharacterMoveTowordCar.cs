@@ -51,12 +51,16 @@ public class CharacterMoveTowordCar : MonoBehaviour
 			}
 		}
 		
-		// Invoke is queued every frame while DropCheck stays true, so LevelCompCount goes up once
-		// per frame after the first second.
+		// While DropCheck stays true the character walks on; Check lets the count be queued only
+		// once, so LevelCompCount goes up once, a second later.
 		if(StaticVariables.DropCheck)
 		{
 			transform.Translate( Vector3.forward * (Time.deltaTime * 2.0f) );
-			Invoke ("LevelCompFunc",1);
+			if(!Check)
+			{
+				Check = true;
+				Invoke ("LevelCompFunc",1);
+			}
 		}
 	}
 	

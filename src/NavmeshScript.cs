@@ -61,7 +61,7 @@ public class NavmeshScript : MonoBehaviour
 			gameObject.GetComponent<Rigidbody>().useGravity = true;
 			gameObject.GetComponent<Rigidbody>().isKinematic = true;
 			// Tilts the player's car to -35 degrees on z for the busted effect.
-			Col.transform.rotation= Quaternion.Euler (Col.transform.rotation.x, Col.transform.rotation.y, -35);
+			Col.transform.rotation= Quaternion.Euler (Col.transform.eulerAngles.x, Col.transform.eulerAngles.y, -35);
 			mNavMeshAgent.enabled = false;
 			mNavMeshAgent.speed = 0;
 			mNavMeshAgent.acceleration = 0;

@@ -105,7 +105,7 @@ public class StayPoint : MonoBehaviour {
 	}
 	void OnTriggerStay(Collider Col)
 	{
-		if(Col.gameObject.tag == "Bus")   //Level 8 Condition.
+		if(Col.gameObject.tag == "Bus" && BoomButtonCheck == false)   //Level 8 Condition.
 		{
 			BombButton.SetActive(true);
 		}
@@ -218,7 +218,7 @@ public class StayPoint : MonoBehaviour {
 		Bus.transform.GetChild(0).gameObject.SetActive(false);
 		Rigidbody rrr = Bus.gameObject.transform.GetComponentInParent<Rigidbody>();
 		Bus.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-		Bus.transform.rotation = Quaternion.Euler(Bus.transform.rotation.x, Bus.transform.rotation.y, -90);
+		Bus.transform.rotation = Quaternion.Euler(Bus.transform.eulerAngles.x, Bus.transform.eulerAngles.y, -90);
 		rrr.mass = 300;
 		rrr.AddForce(transform.forward*100);
 		// The upward push is 1000 times the forward push, so the 300-mass bus is mainly thrown

@@ -15,9 +15,9 @@ public class destinationScript : MonoBehaviour {
 	void Update () {
         Player = GameObject.FindWithTag("MapCam");
 
-		float distance = Vector3.Distance(Player.transform.position, gameObject.transform.position);
-		// More than 300 units from the map camera, the marker snaps onto the camera; otherwise it
-		// sits at its start.
+		float distance = Vector3.Distance(Player.transform.position, pos);
+		// While its start is more than 300 units from the map camera, the marker sits on the camera;
+		// otherwise it sits at its start.
 		if(distance > 300)
 			gameObject.transform.position = Player.transform.position;
 		else

@@ -57,13 +57,14 @@ namespace Tests
 			s.Do("touch PlayerCharacter Cube8", "stay PlayerCharacter Bus8");
 			Assert.False(Session.Get("Cube8").activeSelf);
 			Assert.True(Session.Get("Bus8").activeSelf && Session.Get("BombButton").activeSelf);
-			s.Do("click StayPoint.BombFunc", "wait 0.22");
+			s.Do("click StayPoint.BombFunc", "stay PlayerCharacter Bus8Area", "wait 0.22");
 			Assert.False(Session.Get("BombButton").activeSelf);
 			Assert.True(Session.Get("Bomb8").activeSelf && Session.Get("Light1").activeSelf);
 			Assert.Equal(Session.Get("BombSpot").transform.position.ToString(), Session.Get("Bomb8").transform.position.ToString());
 			s.Do("wait 5.8");
 			Assert.False(Session.Get("Bomb8").activeSelf || Session.Get<BlinkerScript>("Blinker8").enabled);
 			Assert.False(Session.Get<Rigidbody>("Bus8").isKinematic);
+			Assert.Equal(new Vector3(0, 90, 270).ToString(), Session.Get("Bus8").transform.eulerAngles.ToString());
 			Assert.True(Session.Get("BusBlast8").activeSelf && Session.Get("Blast8").activeSelf && Session.Get("AnimCamera").activeSelf);
 			Assert.False(Session.Get("PlayerCam").activeSelf);
 			Assert.True(StaticVariables.AnimCheck);
@@ -370,9 +371,9 @@ namespace Tests
 			Vector3 car = Session.Get("Car1").transform.position;
 			string mapCam = Session.Get("MapCam").transform.position.ToString();
 			Assert.Equal(new Vector3(car.x, -37, car.z).ToString(), mapCam);
-			// Past 300 the marker goes onto the map camera, and back to its place the frame after.
+			// Past 300 the marker stays on the map camera.
 			var marker = new[] { 1, 2 }.Select(_ => { s.Do("wait 0.02"); return Session.Get("MapMarker").transform.position.ToString(); });
-			Assert.Equal(new[] { mapCam, new Vector3(0, 0, 100).ToString() }.OrderBy(p => p), marker.OrderBy(p => p));
+			Assert.Equal(new[] { mapCam, mapCam }, marker);
 			StaticVariables.ArrowCheck = true;
 			s.Do("wait 0.02");
 			Assert.Equal(180f, arrow.eulerAngles.y, 0);

@@ -249,11 +249,12 @@ namespace Tests
 			s.Do("wait 1");
 			Vector3 car = Session.Get("Car1").transform.position;
 			Assert.True(Vector3.Distance(Session.Get("PoliceCar5").transform.position, car) < Vector3.Distance(start, car) - 5);
+			Session.Get("Car1").transform.rotation = Quaternion.Euler(0, 45, 0);
 			s.Do("touch PoliceCar5 Car1");
 			Assert.Equal(0.3f, Time.timeScale);
 			Assert.True(Session.Get("BustedImage").activeSelf);
 			Assert.False(Session.Get("CarControl").activeSelf);
-			Assert.Equal(-35f, Session.Get("Car1").transform.eulerAngles.z - 360f, 1);
+			Assert.Equal(new Vector3(0, 45, 325).ToString(), Session.Get("Car1").transform.eulerAngles.ToString());
 			Assert.Contains("scene: ObjectiveFail", s.Do("wait 1.1"));
 			Assert.Equal(1f, Time.timeScale);
 		}
