@@ -101,7 +101,7 @@ public class AnimalSelection : MonoBehaviour
 	public void SelectButton()
 	{
 		mAudioScript.playButtonClickSound();
-		Loading.SetActive(false);
+		Loading.SetActive(true);
 		Application.LoadLevel("LevelSelection");
 	}
 	

@@ -67,7 +67,7 @@ public class EnemyAI : MonoBehaviour
 	IEnumerator wait ()
 	{
 		// Flashes RedImage three times, 0.3 s on and 0.3 s off. AnimationCheck going back to true
-		// lets Update start another flash while in range.
+		// after the third lets Update start another flash while in range.
 		int i =0;
 		while(i < 3)
 		{
@@ -76,8 +76,8 @@ public class EnemyAI : MonoBehaviour
 			AnimationCheck= false;
 			yield return new WaitForSeconds(0.3f);
 			RedImage.SetActive(false);
-			AnimationCheck = true;
 			i++;
 		}
+		AnimationCheck = true;
 	}
 }

@@ -185,8 +185,8 @@ public class HitOtherCar : MonoBehaviour {
 			Rigidbody Capsule=Col.collider.gameObject.transform.GetComponentInParent<Rigidbody>();
 			Capsule.mass=200;
 			Capsule.AddForce (transform.up * 100000);
-			// Once set, this flag is never cleared, so the stay/exit reactions stop for every
-			// pedestrian after the first hit.
+			// Set until the knocked pedestrian disappears, so the stay/exit reactions pause
+			// meanwhile.
 			CharcterCheck = true;
 			Instantiate (BloodParticals, Col.transform.position,Col.transform.rotation);
 			Col.gameObject.GetComponent<NavMeshAgent> ().enabled = false;
@@ -212,8 +212,8 @@ public class HitOtherCar : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Leaving a pedestrian at zero accel lets it walk on, unless a pedestrian has already been
-	/// knocked down.
+	/// Leaving a pedestrian at zero accel lets it walk on, unless a knocked-down pedestrian has
+	/// not yet disappeared.
 	/// </summary>
 	void OnCollisionExit(Collision Col)
 	{
@@ -229,6 +229,7 @@ public class HitOtherCar : MonoBehaviour {
 	IEnumerator CharcaterDisappear(Collision other){
 		yield return new WaitForSeconds (3);
 		other.gameObject.SetActive (false);
+		CharcterCheck = false;
 	}
 	/// <summary>
 	/// Restores control in two steps: after 1.5 s re-enables driving at zero accel, then after 3 s

@@ -46,10 +46,11 @@ void Update () {
             StaticVariables.FirstFireCheck = false;
 		}
 		// Only an exact 0 triggers death; Image clamps fillAmount to 0..1, so draining reaches 0.
-		// This keeps firing every frame after death, starting the fail coroutine again each time.
+		// This script then stops updating, so death and the fail coroutine happen once.
 		if(PlayerHealth.GetComponent<UnityEngine.UI.Image>().fillAmount==0){
 			ShootingPlayer.Die();			
 			StartCoroutine(waitLevelFail());
+			enabled=false;
 		}
 	}
 IEnumerator wait(){

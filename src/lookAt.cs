@@ -19,11 +19,12 @@ public class lookAt : MonoBehaviour {
     void Update () {
         ShootingPlayer = FindObjectOfType<TPSA_PlayerController>();
         // At exactly zero fill the player dies and the fail scene loads two seconds later; this
-        // runs again on every frame spent at zero.
+        // script then stops updating, so it happens once.
         if (PlayerHealth.GetComponent<Image>().fillAmount == 0)
         {
             ShootingPlayer.Die();
             StartCoroutine (waitLevelFail());
+            enabled = false;
         }
         float distance = Vector3.Distance(GameObject.FindWithTag("Player").transform.position, gameObject.transform.position);
 		// Within 35 units the enemy drains 0.0007 fill per frame, so full health lasts about 1429
