@@ -189,8 +189,7 @@ public class Main : MonoBehaviour {
 		targetTime -= Time.deltaTime;
 
 		// update the label each frame:
-		string answer = ToHourseMinutesSeconds(targetTime);
-		TimeText.text = answer;
+		TimeText.text = ToHourseMinutesSeconds(targetTime);
 		
 		// Any open panel freezes time and hides the buttons; AnimCheck being set leaves both as
 		// they are.
@@ -235,11 +234,11 @@ public class Main : MonoBehaviour {
 				// The next level is SelectedLevel + 1; e.g. SelectedLevel 3 unlocks 4, and it is
 				// capped by Objectives.Length, so with 10 objectives the last level unlocks
 				// nothing.
-				int CurrentLevel = (int)PlayerPrefs.GetInt("SelectedLevel") + 1;
-				int highestLevel = (int)PlayerPrefs.GetInt("UnlockedLevels");	
-				if (CurrentLevel <= Objectives.Length && highestLevel < CurrentLevel) 
+				int nextLevel = PlayerPrefs.GetInt("SelectedLevel") + 1;
+				int highestLevel = PlayerPrefs.GetInt("UnlockedLevels");	
+				if (nextLevel <= Objectives.Length && highestLevel < nextLevel) 
 				{
-					PlayerPrefs.SetInt("UnlockedLevels", CurrentLevel);
+					PlayerPrefs.SetInt("UnlockedLevels", nextLevel);
 				}
 				// This branch runs every frame once the count is met, so Invoke is scheduled
 				// repeatedly until the scene unloads.
@@ -252,42 +251,42 @@ public class Main : MonoBehaviour {
 		//TowLEVEL OBJECTIVE
 		if(StaticVariables.LevelCount == 4 && StaticVariables.LevelCompCount >= 2)
 		{
-			int CurrentLevel = (int)PlayerPrefs.GetInt("SelectedLevel") + 1;
-			int highestLevel = (int)PlayerPrefs.GetInt("UnlockedLevels");	
-			if (CurrentLevel <= Objectives.Length && highestLevel < CurrentLevel) 
+			int nextLevel = PlayerPrefs.GetInt("SelectedLevel") + 1;
+			int highestLevel = PlayerPrefs.GetInt("UnlockedLevels");	
+			if (nextLevel <= Objectives.Length && highestLevel < nextLevel) 
 			{
-				PlayerPrefs.SetInt("UnlockedLevels", CurrentLevel);
+				PlayerPrefs.SetInt("UnlockedLevels", nextLevel);
 			}
 			Invoke("WaitFunc", 3.0f);
 		}
 		if(StaticVariables.LevelCount == 7 && StaticVariables.LevelCompCount >= 2)
 		{
-			int CurrentLevel = (int)PlayerPrefs.GetInt("SelectedLevel") + 1;
-			int highestLevel = (int)PlayerPrefs.GetInt("UnlockedLevels");	
-			if (CurrentLevel <= Objectives.Length && highestLevel < CurrentLevel) 
+			int nextLevel = PlayerPrefs.GetInt("SelectedLevel") + 1;
+			int highestLevel = PlayerPrefs.GetInt("UnlockedLevels");	
+			if (nextLevel <= Objectives.Length && highestLevel < nextLevel) 
 			{
-				PlayerPrefs.SetInt("UnlockedLevels", CurrentLevel);
+				PlayerPrefs.SetInt("UnlockedLevels", nextLevel);
 			}
 			Invoke("WaitFunc", 3.0f);
 		}
 		if(StaticVariables.LevelCount == 9 && StaticVariables.LevelCompCount >= 4)
 		{
 			Invoke("WaitFunc", 1.5f);
-			int CurrentLevel = (int)PlayerPrefs.GetInt("SelectedLevel") + 1;
-			int highestLevel = (int)PlayerPrefs.GetInt("UnlockedLevels");	
-			if (CurrentLevel <= Objectives.Length && highestLevel < CurrentLevel) 
+			int nextLevel = PlayerPrefs.GetInt("SelectedLevel") + 1;
+			int highestLevel = PlayerPrefs.GetInt("UnlockedLevels");	
+			if (nextLevel <= Objectives.Length && highestLevel < nextLevel) 
 			{
-				PlayerPrefs.SetInt("UnlockedLevels", CurrentLevel);
+				PlayerPrefs.SetInt("UnlockedLevels", nextLevel);
 			}
 		}
 		if(StaticVariables.LevelCount == 10 && StaticVariables.LevelCompCount >= 1)
 		{
 			Invoke("WaitFunc", 1.5f);
-			int CurrentLevel = (int)PlayerPrefs.GetInt("SelectedLevel") + 1;
-			int highestLevel = (int)PlayerPrefs.GetInt("UnlockedLevels");	
-			if (CurrentLevel <= Objectives.Length && highestLevel < CurrentLevel) 
+			int nextLevel = PlayerPrefs.GetInt("SelectedLevel") + 1;
+			int highestLevel = PlayerPrefs.GetInt("UnlockedLevels");	
+			if (nextLevel <= Objectives.Length && highestLevel < nextLevel) 
 			{
-				PlayerPrefs.SetInt("UnlockedLevels", CurrentLevel);
+				PlayerPrefs.SetInt("UnlockedLevels", nextLevel);
 			}
 		}
 	}
@@ -497,22 +496,16 @@ public class Main : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns MM:SS; e.g. 125.7 gives sec = 2 and secs = 5.7, so "02:05". Hours are not shown, so
+	/// Returns MM:SS; e.g. 125.7 gives minutes = 2 and secs = 5.7, so "02:05". Hours are not shown, so
 	/// 3600 or more prints as minutes above 59.
 	/// </summary>
 	private string ToHourseMinutesSeconds(float seconds){
 		
 		float secs = seconds % 60;
-		float mill = secs * 1000;
-		mill %= 100;
 		
-		int sec = ( int )seconds / 60;
+		int minutes = ( int )seconds / 60;
 		
-		int hours = sec / 60;
-		
-		string timeString = " ";
-		timeString =(":");
-		return ToDualDigit(sec) + ":"+ToDualDigit((int)secs);
+		return ToDualDigit(minutes) + ":"+ToDualDigit((int)secs);
 	}
 	
 	
@@ -523,22 +516,16 @@ public class Main : MonoBehaviour {
 	private string ToMinutesSeconds(float seconds){
 		
 		float secs = seconds % 60;
-		float mill = secs * 1000;
-		mill %= 100;
 		
-		int sec = ( int )seconds / 60;
+		int minutes = ( int )seconds / 60;
 		
-		int hours = sec / 60;
-		
-		string timeString = " ";
-		timeString =(":");
 		if((ToDualDigit((int)secs ) != "00") )
 		{
-			return "" + ToDualDigit(sec) + "Min, " + ToDualDigit((int)secs )+ "Sec" ;
+			return "" + ToDualDigit(minutes) + "Min, " + ToDualDigit((int)secs )+ "Sec" ;
 		}
 		else
 		{
-			return "" + ToDualDigit(sec) + "Minutes" ;
+			return "" + ToDualDigit(minutes) + "Minutes" ;
 		}
 	}
 	
