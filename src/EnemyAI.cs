@@ -31,9 +31,9 @@ public class EnemyAI : MonoBehaviour
 	{
 		// The "Player" tag is looked up each frame. Health drains within 50 units unless
 		// ContractKillerCheck is set, and always drains while fire is held.
-		float a = Vector3.Distance(GameObject.FindWithTag("Player").transform.position,gameObject.transform.position);
+		float distance = Vector3.Distance(GameObject.FindWithTag("Player").transform.position,gameObject.transform.position);
 		
-		if((a < 50f && !StaticVariables.ContractKillerCheck) || StaticVariables.FireCheck)
+		if((distance < 50f && !StaticVariables.ContractKillerCheck) || StaticVariables.FireCheck)
 		{
 			// The drain is per frame, not per second. At 60 fps a full bar empties in about 21 s
 			// (1 / 0.0008 = 1250 frames).

@@ -15,15 +15,15 @@ public class SoliderAI : MonoBehaviour
 	
 		void Start ()
 		{
-				ShootingPlayer = FindObjectOfType (typeof(TPSA_PlayerController)) as TPSA_PlayerController;
+				ShootingPlayer = FindObjectOfType<TPSA_PlayerController>();
 		}
 
 		void Update ()
 		{
-			float DIstance = Vector3.Distance( GameObject.FindWithTag("Player").transform.position, gameObject.transform.position);
+			float distance = Vector3.Distance( GameObject.FindWithTag("Player").transform.position, gameObject.transform.position);
 			// Drain per frame: 0.0006 empties a full bar in about 1667 frames, roughly 28 seconds
 			// at 60 fps. At exactly 50 neither branch runs.
-			if(DIstance < 50 && !StaticVariables.ContractKillerCheck)
+			if(distance < 50 && !StaticVariables.ContractKillerCheck)
 			{
 				PlayerHealth.GetComponent<Image>().fillAmount  -= 0.0006f ;
 				transform.LookAt(GameObject.FindWithTag("Player").transform.position);
@@ -37,7 +37,7 @@ public class SoliderAI : MonoBehaviour
 				}
 
 			}
-			else if(DIstance > 50 && !StaticVariables.ContractKillerCheck)
+			else if(distance > 50 && !StaticVariables.ContractKillerCheck)
 			{
 				gameObject.transform.GetChild(1).animation.Play("Walk");
 			}
