@@ -24,7 +24,7 @@ public class AudioScript : MonoBehaviour {
 	AudioSource runSource;
 	
 	AudioSource crashSource;
-	AudioSource singleWheenSource;
+	AudioSource singleWheelSource;
 	
 	void Start () 
 	{
@@ -37,12 +37,12 @@ public class AudioScript : MonoBehaviour {
 	/// </summary>
 	AudioSource getAudioSource(AudioClip clip, bool loop, bool playAwake, float vol)
 	{
-		AudioSource a = gameObject.AddComponent("AudioSource") as AudioSource;
-		a.clip = clip;
-		a.loop = loop;
-		a.playOnAwake = playAwake;
-		a.volume =vol;
-		return a;
+		AudioSource source = gameObject.AddComponent<AudioSource>();
+		source.clip = clip;
+		source.loop = loop;
+		source.playOnAwake = playAwake;
+		source.volume =vol;
+		return source;
 	}
 //////////////////////////
 	void Awake()
@@ -117,7 +117,7 @@ public	void playMusic(int animation)
         //vehicle sounds////////
         else if (animation == 8)
         {
-            singleWheenSource.Play();
+            singleWheelSource.Play();
         }
         else if (animation == 9)
         {

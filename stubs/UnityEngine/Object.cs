@@ -98,13 +98,6 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(string className)
-		{
-			Type type = typeof(Component).Assembly.GetTypes()
-				.FirstOrDefault(t => t.Name == className && typeof(Component).IsAssignableFrom(t));
-			return type == null ? null : AddComponent(type);
-		}
-
 		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
