@@ -30,7 +30,7 @@ public class AIGaldelor : MonoBehaviour
 				GameObject.Find ("Main Camera").GetComponent <FireSoundScript> ().EnemySound ();
 				print ("Shoting");
 				gameObject.animation.Play ("Shot_Rifle");
-				gameObject.transform.LookAt (PlayerHead.transform.transform);
+				gameObject.transform.LookAt (PlayerHead.transform);
 			}
 		}
 		if (StaticVariables.LevelCount != 9) {

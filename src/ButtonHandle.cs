@@ -28,7 +28,7 @@ public class ButtonHandle : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
             foreach(GameObject carObj in Cars)
             {
                 // When several cars are active, the last active one in the array wins.
-                if (carObj.gameObject.activeInHierarchy)
+                if (carObj.activeInHierarchy)
                 {
                     ButtonControl = carObj.GetComponent<VehicleControl>();
                 }

@@ -216,14 +216,14 @@ public class StayPoint : MonoBehaviour {
 	{
 		Bus.transform.GetChild(1).gameObject.GetComponent<BlinkerScript>().enabled = false;
 		Bus.transform.GetChild(0).gameObject.SetActive(false);
-		Rigidbody rrr = Bus.gameObject.transform.GetComponentInParent<Rigidbody>();
-		Bus.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+		Rigidbody busBody = Bus.transform.GetComponentInParent<Rigidbody>();
+		Bus.GetComponent<Rigidbody>().isKinematic = false;
 		Bus.transform.rotation = Quaternion.Euler(Bus.transform.eulerAngles.x, Bus.transform.eulerAngles.y, -90);
-		rrr.mass = 300;
-		rrr.AddForce(transform.forward*100);
+		busBody.mass = 300;
+		busBody.AddForce(transform.forward*100);
 		// The upward push is 1000 times the forward push, so the 300-mass bus is mainly thrown
 		// upward.
-		rrr.AddForce(transform.up*100000);
+		busBody.AddForce(transform.up*100000);
 		BlastArea.SetActive(true);
 		print("BOmbBlast");
 		PlayerCamera.SetActive(false);
