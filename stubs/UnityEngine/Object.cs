@@ -74,7 +74,6 @@ namespace UnityEngine
 			EngineHost.Register(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
