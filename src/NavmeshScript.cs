@@ -1,22 +1,22 @@
 using UnityEngine;
 using System.Collections;
 
+/// <summary>
+/// Police car that starts chasing the tagged car 10 seconds after start and ends the run on
+/// contact.
+/// </summary>
 public class NavmeshScript : MonoBehaviour 
 {
 	public Transform FollowPosition;
-	/// <summary>
-	/// Police car that starts chasing the tagged car 10 seconds after start and ends the run on
-	/// contact.
-	/// </summary>
 	public NavMeshAgent mNavMeshAgent;
-	public bool CollidedWithPoliceCar;
+	public bool ChaseStarted;
 	public GameObject CarControl;
 	public GameObject BustedImage; 
 	// Use this for initialization
 	void Start () 
 	{
 		Invoke("PoliceCarFunc",10);
-		CollidedWithPoliceCar = false;
+		ChaseStarted = false;
 	}
 	
 	// Update is called once per frame
@@ -26,11 +26,10 @@ public class NavmeshScript : MonoBehaviour
 		// Re-found every frame so the chase target follows whichever object currently holds the
 		// "car" tag.
 		FollowPosition = GameObject.FindWithTag("car").transform;
-		// Despite its name, CollidedWithPoliceCar only marks the 10 second delay being over, set
-		// by PoliceCarFunc.
-		if(mNavMeshAgent.enabled == true && CollidedWithPoliceCar)
+		// PoliceCarFunc sets ChaseStarted once the 10 second delay is over.
+		if(mNavMeshAgent.enabled == true && ChaseStarted)
 		{
-			GetComponent<NavMeshAgent>().destination = FollowPosition.transform.position;
+			GetComponent<NavMeshAgent>().destination = FollowPosition.position;
 		}
 		
 	}
@@ -82,6 +81,6 @@ public class NavmeshScript : MonoBehaviour
 	}
 	void PoliceCarFunc()
 	{
-		CollidedWithPoliceCar = true;
+		ChaseStarted = true;
 	}
 }
